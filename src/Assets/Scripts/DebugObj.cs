@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class DebugObj : MonoBehaviour {
+
+	void Awake(){
+		this.gameObject.SetActive(false);
+	}
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TitleCameraController : MonoBehaviour {
+
+	void Awake () {
+
+	}
+	
+	void Update () {
+	}
+}
