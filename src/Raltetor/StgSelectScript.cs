@@ -167,7 +167,7 @@ public class StgSelectScript : MonoBehaviour {
 				MyDataManager.SetStageAllMissionCleared(true, i);
 			}
 		}
-		if (MyDataManager.ULTIMATE_CLEAR == false && MyDataManager.GetScoreSumBonus(5) && MyDataManager.GetClearCountBonus(5) && MyDataManager.GetStageAllMissionCleared(1) && MyDataManager.GetStageAllMissionCleared(2) && MyDataManager.GetStageAllMissionCleared(3) && MyDataManager.GetStageAllMissionCleared(4) && MyDataManager.GetStageAllMissionCleared(5) && MyDataManager.GetStageAllMissionCleared(6))
+		if (MyDataManager.ULTIMATE_CLEAR == false && MyDataManager.GetScoreSumBonus(4) && MyDataManager.GetClearCountBonus(5) && MyDataManager.GetStageAllMissionCleared(1) && MyDataManager.GetStageAllMissionCleared(2) && MyDataManager.GetStageAllMissionCleared(3) && MyDataManager.GetStageAllMissionCleared(4) && MyDataManager.GetStageAllMissionCleared(5) && MyDataManager.GetStageAllMissionCleared(6))
 		{
 			MyDataManager.ULTIMATE_CLEAR = true;
 		}

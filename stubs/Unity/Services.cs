@@ -173,6 +173,7 @@ namespace UnityEngine
 		internal int hash;
 		public bool IsName (string name) { return Animator.StringToHash (name) == hash; }
 		public int shortNameHash { get { return hash; } }
+		public int nameHash { get { return hash; } }
 		public float normalizedTime;
 	}
 

@@ -12,7 +12,7 @@ public class PermitSlidingArea : MonoBehaviour {
 	
 	}
 
-	void OntriggerEnter(Collider2D other)
+	void OnTriggerEnter2D(Collider2D other)
 	{
 		if (other.gameObject.tag == "Player") {
 			Player player = other.GetComponentInParent<Player> ();
@@ -24,7 +24,7 @@ public class PermitSlidingArea : MonoBehaviour {
 		}
 	}
 
-	void OntriggerExit(Collider2D other)
+	void OnTriggerExit2D(Collider2D other)
 	{
 		if (other.gameObject.tag == "Player") {
 			Player player = other.GetComponentInParent<Player> ();

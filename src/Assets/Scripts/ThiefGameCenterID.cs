@@ -2,7 +2,7 @@ public class ThiefGameCenterID
 {
     public static readonly string leaderboard00 = "YOUR_LEADERBOARD_ID_00";
     
-    public static readonly string CYGAMESVISIT  = "YOUR_ACHIEVEMENT_ID_VISIT_1";
+    public static readonly string DORTEDORVISIT  = "YOUR_ACHIEVEMENT_ID_VISIT_1";
     public static readonly string CHOGEVISIT    = "YOUR_ACHIEVEMENT_ID_VISIT_2";
 
     public static readonly string STAGE1CLEAR   = "YOUR_ACHIEVEMENT_ID_STAGE1CLEAR";

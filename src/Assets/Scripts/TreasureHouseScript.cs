@@ -77,7 +77,7 @@ public class TreasureHouseScript : MonoBehaviour {
 
 		};
 
-	public string[] TreasureName = {
+	public static string[] TreasureName = {
 		"機密文書",
 		"謎の飛行物体",
 		"光線銃",
@@ -120,7 +120,7 @@ public class TreasureHouseScript : MonoBehaviour {
 		"ビビとユスティ",
 	};
 
-	string[] TreasureConditionArray = {
+	public static string[] TreasureConditionArray = {
 		"廃工場-1をクリア",
 		"廃工場-2をクリア",
 		"廃工場-3をクリア",

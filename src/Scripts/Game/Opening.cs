@@ -71,7 +71,7 @@ public class Opening : MonoBehaviour {
 				iTween.FadeTo( transform.GetChild(5).gameObject, iTween.Hash(new object[]{ "alpha", 1, "time", 0.1f, "oncomplete", "Tween7", "onCompletetarget", gameObject }));
 				phase = 2;
 			}else{
-				StartCoroutine( "NowLoading" );
+				StartCoroutine( "NowLoading", "Stage11Scene" );
 			}
 		}
 	}
