@@ -60,6 +60,8 @@ namespace UnityEngine
 			if (!sceneOrder.Contains (scene)) sceneOrder.Add (scene);
 		}
 		public static int SceneIndex (string scene) { return sceneOrder.IndexOf (scene); }
+		/// <summary>Every object in the scene, active or not, in creation order.</summary>
+		public static IEnumerable<GameObject> AllObjects { get { return objects.ToList (); } }
 
 		/// <summary>Builds an object that is not in the scene (a prefab): its scripts wake only in its clones.</summary>
 		public static GameObject Prefab (Func<GameObject> build)
