@@ -19,6 +19,7 @@ namespace Play
 			Engine.Reset (dataDir);
 			MenuScenes.Register ();
 			StageScenes.Register ();
+			StoryScenes.Register ();
 			Engine.LoadScene (scene);
 		}
 

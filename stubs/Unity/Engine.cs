@@ -52,6 +52,11 @@ namespace UnityEngine
 			PlayerPrefs.Load ();
 			Social.Reset ();
 			Physics2D.Reset ();
+			Garvevik.LobiManager.Reset ();
+			AndroidJava.OmotenashiUnity.Reset ();
+			AndroidJava.CyPushBridgeUnityPlugin.Reset ();
+			AndroidJava.CyPushAPI.Reset ();
+			AndroidJava.NativeHelper.Reset ();
 		}
 
 		public static void Register (string scene, Action build)

@@ -141,7 +141,10 @@ namespace UnityEngine
 		public static Object Load (string path) { return Load<Sprite> (path); }
 	}
 
-	public class Sprite : Object { }
+	public class Sprite : Object
+	{
+		public Vector2 pivot;
+	}
 	public class AudioClip : Object { }
 	public class Material : Object
 	{

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using AssemblyCSharp;
+using Garvevik;
 
 public class ScoreManagerScript : MonoBehaviour
 {
