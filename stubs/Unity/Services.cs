@@ -218,6 +218,7 @@ namespace UnityEngine
 		{
 			foreach (var a in Engine.AllComponents ().OfType<Animator> ().ToList ())
 			{
+				if (a.state == 0 && a.defaultState != null && a.enabled && a.gameObject.activeInHierarchy) a.state = StringToHash (a.defaultState);
 				if (!a.enabled || !a.gameObject.activeInHierarchy || !a.clips.TryGetValue (a.state, out var clip)) continue;
 				int playing = a.state;
 				float before = a.stateTime;
