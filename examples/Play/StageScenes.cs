@@ -38,6 +38,9 @@ namespace Play
 			var camera = Build.MainCamera (0f, 0f);
 			var cameraMove = Build.Add<CameraMove> (camera.gameObject);
 			var number3 = CameraChildren (camera.transform, numbers);
+			// The pause menu reads the back key before the tutorial does (escape resumes a tutorial prompt).
+			var optionManager = Build.Obj ("UIOptionManager");
+			var optionPop = Build.Add<OptionPop> (optionManager);
 
 			// The course
 			var ground = Build.Obj ("Stage");
@@ -114,11 +117,9 @@ namespace Play
 			Build.Add<StageNameMove> (stageName);
 
 			// Pause menu and the UI
-			var optionManager = Build.Obj ("UIOptionManager");
 			var uiManager = Build.Obj ("UIManager", optionManager.transform);
 			var ui = Build.Obj ("UI", uiManager.transform);
 			ui.AddComponent<Canvas> ();
-			var optionPop = Build.Add<OptionPop> (optionManager);
 			var configButton = Build.Button ("ConfigButton", ui.transform, () => optionPop.OptionPoping (false));
 			var tapArea = Build.Obj ("TapArea", ui.transform);
 			tapArea.AddComponent<GraphicCast> ();
