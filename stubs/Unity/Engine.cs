@@ -288,7 +288,7 @@ namespace UnityEngine
 			{
 				case WaitForSeconds _: return Time.time >= c.wakeTime;
 				case Coroutine other: return other.done;
-				case WWW www: return www.isDone;
+				case WWW www: return www.isDone || www.WaitFrame ();
 				case AsyncOperation op: return op.isDone;
 				default: return true;
 			}

@@ -341,6 +341,8 @@ namespace UnityEngine
 		public string text { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get { return task.IsCompleted; } }
+		/// <summary>A frame takes real time: a frame that waits on this request lasts up to 1/60 s for its reply.</summary>
+		internal bool WaitFrame () { return task.Wait (TimeSpan.FromSeconds (Engine.FrameTime)); }
 
 		public WWW (string url) : this (url, (byte[])null) { }
 		public WWW (string url, WWWForm form) : this (url, form.data) { }
