@@ -28,10 +28,10 @@ namespace Play
 		}
 
 		/// <summary>A button with a Text child, as Unity's UI button is made.</summary>
-		static Button Labelled (string name, Transform parent, UnityEngine.Events.UnityAction onClick, string textName, string text, bool active = true)
+		static Button Labelled (string name, Transform parent, string textName, string text, out Text label)
 		{
-			var b = Build.Button (name, parent, onClick, active);
-			Build.Text (textName, b.transform, text);
+			var b = Build.Button (name, parent);
+			label = Build.Text (textName, b.transform, text);
 			return b;
 		}
 
@@ -51,17 +51,18 @@ namespace Play
 			var ui1 = Canvas ("UICanvas (1)", manager.transform);
 			var dialog = Build.Obj ("DialogManager", ui1.transform, 0f, 0f, false);
 			var maintenance = Build.Text ("MaitenanceText", dialog.transform);
-			var yes = Labelled ("YesButton", dialog.transform, null, "YesText", "");
+			Text yesText, cancelText;
+			var yes = Labelled ("YesButton", dialog.transform, "YesText", "", out yesText);
 			yes.transform.localPosition = new Vector3 (305f, -150f, 0f);
-			var no = Labelled ("NoButton", dialog.transform, null, "CancelText", "キャンセル");
+			var no = Labelled ("NoButton", dialog.transform, "CancelText", "キャンセル", out cancelText);
 			no.transform.localPosition = new Vector3 (-50f, -150f, 0f);
 			var tm = manager.AddComponent<ThiefManager> ();
 			tm.Dialog = dialog;
 			tm.MaitenanceText = maintenance;
 			tm.YesButton = yes;
-			tm.YesText = yes.GetComponentInChildren<Text> ();
+			tm.YesText = yesText;
 			tm.NoButton = no;
-			tm.CancelText = no.GetComponentInChildren<Text> ();
+			tm.CancelText = cancelText;
 
 			var push = Build.Obj ("PushScheduler");
 			push.AddComponent<PushScheduler> ();

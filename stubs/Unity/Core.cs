@@ -146,7 +146,8 @@ namespace UnityEngine
 			if (destroyed) return;
 			foreach (Transform child in transform.children.ToList ()) child.gameObject.DestroyNow ();
 			if (activeInHierarchy) Engine.ActivationChanged (this, false);
-			foreach (var c in components.ToList ()) { c.destroyed = true; if (c is MonoBehaviour b) Engine.Removed (b); }
+			active = false;
+			foreach (var c in components.ToList ()) Engine.Removed (c);
 			if (transform.parent != null) transform.parent.children.Remove (transform);
 			destroyed = true;
 			Engine.objects.Remove (this);
