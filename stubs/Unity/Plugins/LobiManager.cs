@@ -13,11 +13,13 @@ namespace Garvevik
 		public static bool recording { get; private set; }
 		public static bool hasRecording { get; private set; }
 		public static string lastSharedTitle { get; private set; }
+		/// <summary>Host: whether this device supports recording (true unless a host says otherwise).</summary>
+		public static bool supported = true;
 
 		/// <summary>Host: forgets every recording, as at a fresh start.</summary>
-		public static void Reset () { isRec = recording = hasRecording = false; lastSharedTitle = null; }
+		public static void Reset () { isRec = recording = hasRecording = false; lastSharedTitle = null; supported = true; }
 
-		public static bool IsEnabled () { return true; }
+		public static bool IsEnabled () { return supported; }
 
 		public static void Rec ()
 		{
