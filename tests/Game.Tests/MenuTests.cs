@@ -9,8 +9,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Jobs 1-8, 20, 21, 23-28 of jobs.md on the menu scenes, and the error paths they rest on.</summary>
-	public class MenuTests : GameTest
+	/// <summary>Helpers of the menu tests: saved data from an earlier play, clicks, what a scene shows.</summary>
+	public abstract class MenuTest : GameTest
 	{
 		/// <summary>Saved data from an earlier play, as key/value pairs.</summary>
 		protected void Saved (params object[] kv)
@@ -24,7 +24,12 @@ namespace Game.Tests
 		protected static Button Btn (string name) { return Obj (name).GetComponent<Button> (); }
 		protected static string TextOf (string name) { return Obj (name).GetComponent<Text> ().text; }
 		protected static string SpriteOf (string name) { return Obj (name).GetComponent<Image> ().sprite.name; }
-		static int Count (string text) { return Engine.LogLines.Count (l => l.Contains (text)); }
+		protected static int Count (string text) { return Engine.LogLines.Count (l => l.Contains (text)); }
+	}
+
+	/// <summary>Jobs 1-8, 20, 21, 23-28 of jobs.md on the menu scenes, and the error paths they rest on.</summary>
+	public class MenuTests : MenuTest
+	{
 
 		[Fact]
 		public void TapToStartShowsLoadingAndLoadsStageSelect ()
