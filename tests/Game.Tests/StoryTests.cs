@@ -96,7 +96,7 @@ namespace Game.Tests
 			Run ("click MainMenuSceneLoading");
 			Wait (1);
 			Assert.Equal ("StgSelectScene", Scene);
-			Assert.True (Storeddata.StageClearBackFlag);
+			Assert.Equal (2, Storeddata.MinistageNum);
 		}
 
 		[Fact]
