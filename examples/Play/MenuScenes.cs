@@ -45,6 +45,12 @@ namespace Play
 			var cam = Build.MainCamera ();
 			cam.gameObject.AddComponent<TitleCameraController> ();
 			Background (null);
+			// The title's airship bobs and flaps its wing; the title picture fits the screen.
+			var ship = Build.Sprite ("TitleShip", null, 7.5f, 3.23f);
+			var shipMove = ship.gameObject.AddComponent<ShipMove> ();
+			shipMove.transform = ship.transform;
+			shipMove.wingTransform = Build.Sprite ("Wing", ship.transform).transform;
+			Build.Sprite ("TitleLogo", null).gameObject.AddComponent<EtoE> ();
 
 			// The server connection, kept across scenes, with its maintenance / notice dialog.
 			var manager = Build.Obj ("ThiefManager");
@@ -133,6 +139,8 @@ namespace Play
 			Build.Obj ("OmoteCanvas").AddComponent<OmoteCanvas> ();
 			Build.Obj ("OnResume").AddComponent<OnResume> ();
 			Build.Obj ("ZucksAdBanner").AddComponent<ZucksAdStartShowBanner> ();
+			var airship = Build.Obj ("SelectShip", null, 5f, 2f);
+			Build.Sprite ("SelectShipBody", airship.transform).gameObject.AddComponent<ShipAnime> ();
 
 			var ui = Canvas ("Canvas");
 			var manager = Build.Obj ("StageSelectManager", ui.transform);

@@ -373,6 +373,13 @@ namespace Game.Tests
 			Assert.NotEqual (rot, light.eulerAngles.z);
 			Run ("tap");
 			Assert.Contains (Engine.AllObjects, g => g.name == "TapParticle(Clone)");
+			foreach (var (scene, name) in new[] { ("TitleScene", "TitleShip"), ("StgSelectScene", "SelectShip") }) {
+				Start (scene);
+				Wait (1);
+				float y = Obj (name).transform.position.y;
+				Wait (30);
+				Assert.NotEqual (y, Obj (name).transform.position.y);
+			}
 		}
 	}
 }
