@@ -206,10 +206,11 @@ namespace UnityEngine
 		}
 		public void SetBool (string name, bool value) { bools[name] = value; }
 		public bool GetBool (string name) { return bools.TryGetValue (name, out var v) && v; }
+		/// <summary>The playing state: the default state until something is played.</summary>
+		int State { get { if (state == 0 && defaultState != null) state = StringToHash (defaultState); return state; } }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo (int layer)
 		{
-			if (state == 0 && defaultState != null) state = StringToHash (defaultState);
-			float length = clips.TryGetValue (state, out var c) && c.length > 0f ? c.length : 1f;
+			float length = clips.TryGetValue (State, out var c) && c.length > 0f ? c.length : 1f;
 			return new AnimatorStateInfo { hash = state, normalizedTime = stateTime / length };
 		}
 		internal override void AfterCopy () { clips = new Dictionary<int, Clip> (clips); }
@@ -218,8 +219,7 @@ namespace UnityEngine
 		{
 			foreach (var a in Engine.AllComponents ().OfType<Animator> ().ToList ())
 			{
-				if (a.state == 0 && a.defaultState != null && a.enabled && a.gameObject.activeInHierarchy) a.state = StringToHash (a.defaultState);
-				if (!a.enabled || !a.gameObject.activeInHierarchy || !a.clips.TryGetValue (a.state, out var clip)) continue;
+				if (!a.enabled || !a.gameObject.activeInHierarchy || !a.clips.TryGetValue (a.State, out var clip)) continue;
 				int playing = a.state;
 				float before = a.stateTime;
 				a.stateTime += dt;
