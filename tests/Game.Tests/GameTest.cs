@@ -30,6 +30,7 @@ namespace Game.Tests
 		protected static void Wait (int frames) { Play.Host.Wait (frames); }
 		protected static bool Logged (string text) { return Engine.LogLines.Any (l => l.Contains (text)); }
 		protected static string Scene { get { return Application.loadedLevelName; } }
+		protected static GameObject Obj (string name) { return Engine.AllObjects.First (g => g.name == name); }
 
 		public void Dispose ()
 		{

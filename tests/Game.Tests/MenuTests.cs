@@ -19,7 +19,6 @@ namespace Game.Tests
 			File.WriteAllLines (Path.Combine (DataDir, "PlayerPrefs.txt"), Enumerable.Range (0, kv.Length / 2).Select (i => Uri.EscapeDataString ((string)kv[2 * i]) + "\t" + kv[2 * i + 1]));
 		}
 		protected static void Click (string name) { Assert.Null (Run ("click " + name)); }
-		protected static GameObject Obj (string name) { return Engine.AllObjects.First (g => g.name == name); }
 		protected static bool Active (string name) { return Engine.AllObjects.Any (g => g.name == name && g.activeInHierarchy); }
 		protected static Button Btn (string name) { return Obj (name).GetComponent<Button> (); }
 		protected static string TextOf (string name) { return Obj (name).GetComponent<Text> ().text; }

@@ -13,7 +13,6 @@ namespace Game.Tests
 	{
 		static Transform P { get { return SingletonPlayer.self; } }
 		static ActorStatus S { get { return PlayerStatus.value[0]; } }
-		static GameObject Obj (string name) { return Engine.AllObjects.First (g => g.name == name); }
 		static float Alpha (string name) { return Obj (name).GetComponent<SpriteRenderer> ().color.a; }
 		static string PauseText { get { return Obj ("PauseText").GetComponent<Text> ().text; } }
 		static bool Prefs (string key, int value) { return PlayerPrefs.GetInt (key) == value; }
