@@ -20,6 +20,14 @@ namespace Play
 
 		public static T Add<T> (GameObject go) where T : Component { return go.AddComponent<T> (); }
 
+		/// <summary>An object holding a UI Canvas.</summary>
+		public static GameObject Canvas (string name, Transform parent = null, bool active = true)
+		{
+			var go = Obj (name, parent, 0f, 0f, active);
+			go.AddComponent<Canvas> ();
+			return go;
+		}
+
 		public static Text Text (string name, Transform parent, string text = "", bool active = true)
 		{
 			var t = Obj (name, parent, 0f, 0f, active).AddComponent<Text> ();

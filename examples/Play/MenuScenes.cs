@@ -20,13 +20,6 @@ namespace Play
 			Engine.Register ("Main", OmoteSample);
 		}
 
-		static GameObject Canvas (string name, Transform parent = null, bool active = true)
-		{
-			var go = Build.Obj (name, parent, 0f, 0f, active);
-			go.AddComponent<Canvas> ();
-			return go;
-		}
-
 		/// <summary>A button with a Text child, as Unity's UI button is made.</summary>
 		static Button Labelled (string name, Transform parent, string textName, string text, out Text label)
 		{
@@ -54,7 +47,7 @@ namespace Play
 
 			// The server connection, kept across scenes, with its maintenance / notice dialog.
 			var manager = Build.Obj ("ThiefManager");
-			var ui1 = Canvas ("UICanvas (1)", manager.transform);
+			var ui1 = Build.Canvas ("UICanvas (1)", manager.transform);
 			var dialog = Build.Obj ("DialogManager", ui1.transform, 0f, 0f, false);
 			var maintenance = Build.Text ("MaitenanceText", dialog.transform);
 			Text yesText, cancelText;
@@ -77,11 +70,11 @@ namespace Play
 			Build.Obj ("OnResume").AddComponent<OnResume> ();
 			Build.Obj ("ZucksAdInterstitial").AddComponent<ZucksAdStartShowInterstitial> ();
 
-			var info = Canvas ("InfoCanvas");
+			var info = Build.Canvas ("InfoCanvas");
 			var idText = Build.Text ("IDText", info.transform);
 			var versionText = Build.Text ("versionText", info.transform);
 
-			var ui = Canvas ("UICanvas");
+			var ui = Build.Canvas ("UICanvas");
 			var title = Build.Obj ("TitleButton", ui.transform).AddComponent<TitleButtonScript> ();
 			Build.Button ("TapToStart", ui.transform, title.TapToStart);
 			title.SoundOnButton = Build.Button ("SoundOff", ui.transform, title.SoundOff);
@@ -142,7 +135,7 @@ namespace Play
 			var airship = Build.Obj ("SelectShip", null, 5f, 2f);
 			Build.Sprite ("SelectShipBody", airship.transform).gameObject.AddComponent<ShipAnime> ();
 
-			var ui = Canvas ("Canvas");
+			var ui = Build.Canvas ("Canvas");
 			var manager = Build.Obj ("StageSelectManager", ui.transform);
 			var stg = manager.AddComponent<StgSelectScript> ();
 			var sel = manager.AddComponent<StageSelectButtonScript> ();
@@ -225,7 +218,7 @@ namespace Play
 			Build.Obj ("OmoteStage").AddComponent<OmoteStage> ();
 			Build.Obj ("StageSelectBgm").AddComponent<StageSelectBgm> ();
 
-			var ui = Canvas ("Canvas");
+			var ui = Build.Canvas ("Canvas");
 			var th = Build.Obj ("TreasureHouse", ui.transform).AddComponent<TreasureHouseScript> ();
 			th.TreasureDefault = Resources.Load<Sprite> ("Image/Unknown");
 			th.BlackPanel = Build.Image ("BlackPanel", ui.transform).gameObject;
@@ -258,7 +251,7 @@ namespace Play
 			Build.Obj ("StageSelectBgm").AddComponent<StageSelectBgm> ();
 			Build.Obj ("ZucksAdRelativeBanner").AddComponent<ZucksAdStartShowRelativeBanner> ();
 
-			var ui = Canvas ("Canvas");
+			var ui = Build.Canvas ("Canvas");
 			var how = Build.Obj ("HowTo", ui.transform).AddComponent<HowToScript> ();
 			how.HowTo1 = Build.Image ("HowTo1", ui.transform).gameObject;
 			Build.Button ("NextPaga1", how.HowTo1.transform, how.NextPaga1);
@@ -275,7 +268,7 @@ namespace Play
 		public static void KamcordTestScene ()
 		{
 			Build.MainCamera ();
-			var ui = Canvas ("Canvas");
+			var ui = Build.Canvas ("Canvas");
 			var test = Build.Obj ("KamcordTest", ui.transform).AddComponent<KamcordTest> ();
 			Build.Button ("On", ui.transform, test.On);
 			Build.Button ("Off", ui.transform, test.Off);

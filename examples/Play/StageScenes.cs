@@ -118,8 +118,7 @@ namespace Play
 
 			// Pause menu and the UI
 			var uiManager = Build.Obj ("UIManager", optionManager.transform);
-			var ui = Build.Obj ("UI", uiManager.transform);
-			ui.AddComponent<Canvas> ();
+			var ui = Build.Canvas ("UI", uiManager.transform);
 			var configButton = Build.Button ("ConfigButton", ui.transform, () => optionPop.OptionPoping (false));
 			var tapArea = Build.Obj ("TapArea", ui.transform);
 			tapArea.AddComponent<GraphicCast> ();

@@ -23,8 +23,7 @@ namespace Play
 		/// <summary>Six comic panels (children 0-5): five slide in from above one after another, the sixth fades in; then Stage11Scene.</summary>
 		static void Opening ()
 		{
-			var canvas = Build.Obj ("Canvas");
-			Build.Add<Canvas> (canvas);
+			var canvas = Build.Canvas ("Canvas");
 			var loading = Build.Image ("NowLoading", canvas.transform).gameObject;
 			var root = Build.Obj ("Opening");
 			Build.Sprite ("OpeningPanel1", root.transform, -6.47f, 12f);
@@ -41,8 +40,7 @@ namespace Play
 		/// Its animator's clip calls TreasureHandle when the result has come in, as the scene's animation event does.</summary>
 		static void GoalScene ()
 		{
-			var canvas = Build.Obj ("ResultCanvas");
-			Build.Add<Canvas> (canvas);
+			var canvas = Build.Canvas ("ResultCanvas");
 			var c = canvas.transform;
 			Build.Image ("StageClear", c);
 			var star1 = Build.Image ("ShiningStar1", c);
