@@ -66,19 +66,28 @@ namespace Play
 			bool done = false;
 			if (button != null)
 			{
-				if (button.enabled && button.interactable) { button.onClick.Invoke (); done = true; }
+				if (Usable (button)) { button.onClick.Invoke (); done = true; }
 			}
-			else if (go != null) { go.SendMessage ("OnMouseDown", null, SendMessageOptions.DontRequireReceiver); done = true; }
+			else if (go != null) done = Engine.SendToObject (go, "OnMouseDown", null);
 			else done = GUI.Click (name);
 			Wait (1);
 			return done;
+		}
+
+		/// <summary>A button can be clicked when it is enabled and interactable and no Canvas on it or above it is disabled (not drawn).</summary>
+		static bool Usable (Button button)
+		{
+			for (Transform t = button.transform; t != null; t = t.parent)
+				if (t.GetComponent<Canvas> () is Canvas c && !c.enabled) return false;
+			return button.enabled && button.interactable;
 		}
 
 		static Vector2 Centre { get { return new Vector2 (Screen.width / 2f, Screen.height / 2f); } }
 		public static void Tap () { Input.Tap (Centre); Wait (1); }
 		public static void Swipe (bool up) { Input.Swipe (Centre, up ? 40f : -40f); Wait (1); }
 
-		/// <summary>An object's state: active or not, its Text, its Image's or SpriteRenderer's sprite, a Button's state.</summary>
+		/// <summary>An object's state: active or not, its Text, its Image's or SpriteRenderer's sprite, its Animator's state and
+		/// true bools, a Button's state.</summary>
 		public static string Show (string name)
 		{
 			var all = Engine.AllObjects.Where (g => g.name == name).ToList ();
@@ -90,14 +99,19 @@ namespace Play
 			var image = go.GetComponent<Image> ();
 			if (image != null) s += ", sprite " + (image.sprite == null ? "none" : image.sprite.name);
 			var sr = go.GetComponent<SpriteRenderer> ();
-			if (sr != null) s += ", sprite " + (sr.sprite == null ? "none" : sr.sprite.name) + string.Format (CultureInfo.InvariantCulture, ", alpha {0:0.##}", sr.color.a);
+			if (sr != null) s += ", sprite " + (sr.sprite == null ? "none" : sr.sprite.name) + string.Format (CultureInfo.InvariantCulture, ", alpha {0:0.##}", Alpha (sr));
 			var button = go.GetComponent<Button> ();
-			if (button != null) s += button.interactable && button.enabled ? ", usable" : ", not usable";
+			if (button != null) s += Usable (button) ? ", usable" : ", not usable";
+			var animator = go.GetComponent<Animator> ();
+			if (animator != null) s += ", state " + animator.StateName + (animator.TrueBools.Any () ? ", true bools: " + string.Join (" ", animator.TrueBools) : "");
 			var canvas = go.GetComponent<Canvas> ();
 			if (canvas != null) s += canvas.enabled ? ", shown" : ", hidden";
 			s += string.Format (CultureInfo.InvariantCulture, ", at ({0:0.##}, {1:0.##})", go.transform.position.x, go.transform.position.y);
 			return s;
 		}
+
+		/// <summary>The alpha the screen shows: the sprite's own colour times its material's, which fades act on.</summary>
+		public static float Alpha (SpriteRenderer sr) { return sr.color.a * sr.material.color.a; }
 
 		public static string Prefs ()
 		{

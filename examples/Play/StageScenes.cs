@@ -13,6 +13,8 @@ namespace Play
 		// Landmarks of the course (world x).
 		public const float ProhibitX = 80f, PermitX = 76f, JustX = 100f, SlideJustX = 120f, StepX = 140f, StepTop = 3f;
 		public const float PitX = 175f, PitEnd = 183f, HookX = 176f, HookY = 10f, KnockX = 200f, MobX = 240f, JustyX = -40f, GoalX = 270f, ShipX = 278f;
+		// Past the mob, a second good slide and jump: four good actions in a row make GoalEffect's top score (4 * 180 - 200).
+		public const float SlideJust2X = 236f, Just2X = 246f;
 
 		public static void Register ()
 		{
@@ -54,6 +56,8 @@ namespace Play
 			Build.Add<PermitSlidingArea> (Build.Box ("PermitSlidingArea", ground.transform, PermitX, 3f, 2f, 6f, null, true).gameObject);
 			Just ("JustTrigger", ground.transform, JustX, 0, 0);
 			Just ("SlideJustTrigger", ground.transform, SlideJustX, 1, 1);
+			Just ("SlideJustTrigger2", ground.transform, SlideJust2X, 1, 1);
+			Just ("JustTrigger2", ground.transform, Just2X, 0, 0);
 
 			var deadLine = Build.Obj ("deadLine");
 			foreach (float x in new[] { -60f, 100f, 200f, 330f }) Build.Obj ("Point", deadLine.transform, x, -2f);
@@ -206,6 +210,7 @@ namespace Play
 		static void Digit (string name, Transform parent, List<Sprite> numbers, float x)
 		{
 			var d = Build.Sprite (name, parent, x, 0f).gameObject;
+			d.GetComponent<SpriteRenderer> ().sprite = numbers[0];
 			Build.Add<NumberController> (d).numbers = numbers;
 		}
 

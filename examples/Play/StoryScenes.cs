@@ -16,7 +16,7 @@ namespace Play
 
 		static SpriteRenderer Hidden (SpriteRenderer sr)
 		{
-			sr.color = new Color (1f, 1f, 1f, 0f);
+			sr.material.color = new Color (1f, 1f, 1f, 0f);
 			return sr;
 		}
 

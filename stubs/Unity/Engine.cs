@@ -48,7 +48,7 @@ namespace UnityEngine
 			Input.Clear ();
 			Screen.width = 1136; Screen.height = 640;
 			Application.Reset ();
-			AudioListener.volume = 1f;
+			AudioListener.level = 1f;
 			PlayerPrefs.Load ();
 			Social.Reset ();
 			Physics2D.Reset ();
@@ -77,15 +77,17 @@ namespace UnityEngine
 
 		internal static void RequestLoad (string scene) { pendingScene = scene; }
 
-		/// <summary>Loads a scene now: every object not kept is destroyed and the scene's builder runs.</summary>
+		/// <summary>Loads a scene now: every object not kept is destroyed and the scene's builder runs. A scene with no
+		/// builder is not in the build: it is refused and the current scene stays.</summary>
 		public static void LoadScene (string scene)
 		{
 			pendingScene = null;
+			if (!builders.ContainsKey (scene)) { Log ("scene not in the build: " + scene); return; }
 			foreach (var go in objects.Where (g => g.transform.parent == null && !g.kept).ToList ()) go.DestroyNow ();
 			Application.loadedLevelName = scene;
 			Log ("scene loaded: " + scene);
 			building = true;
-			try { if (builders.TryGetValue (scene, out var build)) build (); }
+			try { builders[scene] (); }
 			finally { building = false; }
 			foreach (var go in objects.Where (g => g.transform.parent == null && !g.kept).ToList ()) WakeTree (go);
 			foreach (var b in Behaviours ().Where (b => b.gameObject.transform.root.gameObject.kept))
@@ -243,11 +245,14 @@ namespace UnityEngine
 			return t.IsInstanceOfType (arg) || (arg is IConvertible && t.IsPrimitive);
 		}
 
-		/// <summary>Sends a message to every behaviour on an object, enabled or not (collisions, animation events).</summary>
-		internal static void SendToObject (GameObject go, string name, object arg)
+		/// <summary>Sends a message to every behaviour on an object, enabled or not (collisions, animation events, mouse
+		/// events); false when none has the method.</summary>
+		public static bool SendToObject (GameObject go, string name, object arg)
 		{
+			bool any = false;
 			foreach (var b in go.components.OfType<MonoBehaviour> ().ToList ())
-				if (!b.destroyed && b.awoken && go.activeInHierarchy) Send (b, name, arg, arg != null);
+				if (!b.destroyed && b.awoken && go.activeInHierarchy) any |= Send (b, name, arg, arg != null);
+			return any;
 		}
 
 		// ---- coroutines and timers ----

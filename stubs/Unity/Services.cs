@@ -189,7 +189,16 @@ namespace UnityEngine
 		float stateTime;
 		public string defaultState;
 
-		public static int StringToHash (string name) { return name == null ? 0 : name.Aggregate (5381, (h, ch) => unchecked(h * 33 + ch)); }
+		static readonly Dictionary<int, string> names = new Dictionary<int, string> ();
+		public static int StringToHash (string name)
+		{
+			int hash = name == null ? 0 : name.Aggregate (5381, (h, ch) => unchecked(h * 33 + ch));
+			if (name != null) names[hash] = name;
+			return hash;
+		}
+		/// <summary>Host: the playing state's name and the bools that are true, as the Animator window shows them.</summary>
+		public string StateName { get { return State == 0 ? "none" : names.TryGetValue (State, out var n) ? n : State.ToString (CultureInfo.InvariantCulture); } }
+		public IEnumerable<string> TrueBools { get { return bools.Where (b => b.Value).Select (b => b.Key); } }
 
 		/// <summary>Host: gives a state its clip length and its animation events (time in seconds, message).</summary>
 		public void AddClip (string stateName, float length, params (float time, string message)[] events)
@@ -235,7 +244,12 @@ namespace UnityEngine
 
 	public static class AudioListener
 	{
-		public static float volume = 1f;
+		internal static float level = 1f;
+		public static float volume
+		{
+			get { return level; }
+			set { if (level != value) Engine.Log (string.Format (CultureInfo.InvariantCulture, "audio listener volume: {0}", value)); level = value; }
+		}
 	}
 
 	public sealed class AudioSource : Behaviour
@@ -311,17 +325,28 @@ namespace UnityEngine
 		public static readonly Dictionary<string, long> Scores = new Dictionary<string, long> ();
 		internal static void Reset () { localUser = new LocalUser (); Progress.Clear (); Scores.Clear (); }
 
+		/// <summary>Signed out, the service refuses a report: nothing is recorded and the callback gets false.</summary>
 		public static void ReportProgress (string achievementID, double progress, Action<bool> callback)
 		{
+			string report = string.Format (CultureInfo.InvariantCulture, "progress: {0} {1}", achievementID, progress);
+			if (Refused (report, callback)) return;
 			Progress[achievementID] = progress;
-			Engine.Log (string.Format (CultureInfo.InvariantCulture, "social progress: {0} {1}", achievementID, progress));
-			callback?.Invoke (localUser.authenticated);
+			Engine.Log ("social " + report);
+			callback?.Invoke (true);
 		}
 		public static void ReportScore (long score, string board, Action<bool> callback)
 		{
+			if (Refused ("score: " + board + " " + score, callback)) return;
 			Scores[board] = score;
 			Engine.Log ("social score: " + board + " " + score);
-			callback?.Invoke (localUser.authenticated);
+			callback?.Invoke (true);
+		}
+		static bool Refused (string report, Action<bool> callback)
+		{
+			if (localUser.authenticated) return false;
+			Engine.Log ("social refused, signed out: " + report);
+			callback?.Invoke (false);
+			return true;
 		}
 		public static void ShowAchievementsUI () { Engine.Log ("social: achievements shown"); }
 		public static void ShowLeaderboardUI () { Engine.Log ("social: leaderboard shown"); }

@@ -106,10 +106,11 @@ namespace Game.Tests
 			Saved ("Stage1_ALL_CLEAR_KEY", 1, "DORTEDOR_VISIT_KEY", 1);
 			Start ();
 			Wait (5);
-			Assert.Equal (1, Count ("social progress: " + ThiefGameCenterID.DORTEDORVISIT));
+			Assert.Equal (1, Count ("social refused, signed out: progress: " + ThiefGameCenterID.DORTEDORVISIT));
 			Assert.Equal (2, (int)MyDataManager.DORTEDOR_VISIT);
 			Click ("GoogleButton");
 			Assert.True (Logged ("social: signed in"));
+			Assert.Equal (1, Count ("social progress: " + ThiefGameCenterID.DORTEDORVISIT));
 			Assert.True (Logged ("social progress: " + ThiefGameCenterID.STAGE1CLEAR + " 100"));
 			Assert.False (Active ("GoogleButton"));
 			Click ("JissekiButton");
@@ -306,7 +307,8 @@ namespace Game.Tests
 			Start ("StgSelectScene");
 			Wait (2);
 			Click ("ToDebugStage");
-			Assert.Equal ("StageDebugScene", Scene);
+			Assert.True (Logged ("scene not in the build: StageDebugScene"));
+			Assert.Equal ("StgSelectScene", Scene);
 			Start ("TreasureHouseScene");
 			Wait (2);
 			Click ("backdoor");
@@ -354,7 +356,8 @@ namespace Game.Tests
 			Assert.Empty (OmotenashiUnity.ads);
 			Assert.Null (OmotenashiUnity.appViewerId);
 			Assert.Null (OmotenashiUnity.installId);
-			Assert.Equal ("next_scene", Scene);
+			Assert.True (Logged ("scene not in the build: next_scene"));
+			Assert.Equal ("Main", Scene);
 		}
 
 		[Fact]
@@ -371,15 +374,15 @@ namespace Game.Tests
 		}
 
 		[Theory]
-		[InlineData ("GoalToMainMenu", "MainMenuScene")]
-		[InlineData ("SceneLoading", "HowToPlayScene")]
-		[InlineData ("SceneLoad", "StgSelectScene")]
-		public void NavigationButtonsLoadTheirScenes (string button, string scene)
+		[InlineData ("GoalToMainMenu", "scene not in the build: MainMenuScene")]
+		[InlineData ("SceneLoading", "scene loaded: HowToPlayScene")]
+		[InlineData ("SceneLoad", "scene loaded: StgSelectScene")]
+		public void NavigationButtonsLoadTheirScenes (string button, string logged)
 		{
 			Start ();
 			Wait (2);
 			Click (button);
-			Assert.Equal (scene, Scene);
+			Assert.True (Logged (logged));
 		}
 	}
 }

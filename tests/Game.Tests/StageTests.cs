@@ -13,7 +13,7 @@ namespace Game.Tests
 	{
 		static Transform P { get { return SingletonPlayer.self; } }
 		static ActorStatus S { get { return PlayerStatus.value[0]; } }
-		static float Alpha (string name) { return Obj (name).GetComponent<SpriteRenderer> ().color.a; }
+		static float Alpha (string name) { return Host.Alpha (Obj (name).GetComponent<SpriteRenderer> ()); }
 		static string PauseText { get { return Obj ("PauseText").GetComponent<Text> ().text; } }
 		static bool Prefs (string key, int value) { return PlayerPrefs.GetInt (key) == value; }
 
@@ -30,14 +30,19 @@ namespace Game.Tests
 		}
 		static void Until (float x) { Assert.True (WaitFor (() => P.position.x >= x, 3000), "stuck at " + P.position.x + " in " + S); }
 
-		/// <summary>Both good actions, the wire over the pit, a jump over the obstacle and over the mob, then the ship.</summary>
-		static void RunToGoal (Action beforeGoal = null)
+		/// <summary>The first two good actions, the wire over the pit, a jump over the obstacle and over the mob, the last two
+		/// good actions unless fewer are asked for, then the ship.</summary>
+		static void RunToGoal (Action beforeGoal = null, bool allGoodActions = true)
 		{
 			Until (StageScenes.JustX - 1f); Run ("key z");
 			Until (StageScenes.SlideJustX - 1f); Run ("key x");
 			Until (StageScenes.HookX - 10f); Run ("click WireTarget");
 			Until (StageScenes.KnockX - 2.5f); Run ("key z");
 			Until (StageScenes.MobX - 17.4f); Run ("key z");
+			if (allGoodActions) {
+				Until (StageScenes.SlideJust2X - 1f); Run ("key x");
+				Until (StageScenes.Just2X - 1f); Run ("key z");
+			}
 			beforeGoal?.Invoke ();
 			Assert.True (WaitFor (() => Scene != Application.loadedLevelName || P == null || !P.gameObject.activeSelf, 900));
 		}
@@ -136,7 +141,7 @@ namespace Game.Tests
 		{
 			Stage ("Stage11Scene");
 			Wait (5);
-			Assert.Equal (2, GoodActinManager.gaMax);
+			Assert.Equal (4, GoodActinManager.gaMax);
 			Until (StageScenes.JustX - 1f);
 			Run ("key z");
 			Assert.Equal (ActorStatus.LONG_JUST, S);
@@ -246,6 +251,7 @@ namespace Game.Tests
 			Assert.Equal (1f, Time.timeScale);
 			Assert.Equal (0, OptionPop.backkeyStatus);
 			Assert.Contains ("usable", Run ("show ConfigButton"));
+			Assert.Equal ("nothing to click: ResumeButton", Run ("click ResumeButton"));
 			Run ("focus off");
 			Assert.Equal (0f, Time.timeScale);
 			Assert.Equal (2, OptionPop.backkeyStatus);
@@ -259,15 +265,15 @@ namespace Game.Tests
 		public void Job17_Goal_SavesScoreStarsAndFliesToGoalScene ()
 		{
 			Stage ("Stage21Scene");
+			Social.localUser.Authenticate (null);
 			RunToGoal ();
 			Assert.True (Logged ("audio play: Sound/BGM3"));
 			Assert.True (WaitFor (() => Scene == "GoalScene", 400));
-			Assert.True (Prefs ("Stage2_1_HIGHSCORE_KEY", 220) && Prefs ("Stage2_1_HIGHSCORE_MIRROR_KEY", 220));
-			Assert.True (Prefs ("CLEAR_COUNT_KEY", 1) && Prefs ("TOTAL_SCORE_SUM_KEY", 220));
-			Assert.Equal (220, Social.Scores[ThiefGameCenterID.leaderboard00]);
-			// 2 good actions: max score 2 * 180 - 200 = 160; 220 >= 80 % of it but not equal
-			Assert.True (MyDataManager.GetMissionCleared (2, 1, 1) && MyDataManager.GetMissionCleared (2, 1, 2));
-			Assert.False ((bool)MyDataManager.GetMissionCleared (2, 1, 3));
+			// 4 good actions in a row: 100 + 120 + 140 + 160 = 520, the top score 4 * 180 - 200
+			Assert.True (Prefs ("Stage2_1_HIGHSCORE_KEY", 520) && Prefs ("Stage2_1_HIGHSCORE_MIRROR_KEY", 520));
+			Assert.True (Prefs ("CLEAR_COUNT_KEY", 1) && Prefs ("TOTAL_SCORE_SUM_KEY", 520));
+			Assert.Equal (520, Social.Scores[ThiefGameCenterID.leaderboard00]);
+			Assert.True (MyDataManager.GetMissionCleared (2, 1, 1) && MyDataManager.GetMissionCleared (2, 1, 2) && MyDataManager.GetMissionCleared (2, 1, 3));
 			Assert.Equal ("GoalScene", Storeddata.CurrentSceneData);
 			Assert.Equal ("Stage21Scene", Storeddata.LastSceneData);
 		}
@@ -276,12 +282,13 @@ namespace Game.Tests
 		public void Rule_MaxScoreGivesThirdStar_AndStageThreeClearsTheStage ()
 		{
 			Stage ("Stage43Scene");
+			Social.localUser.Authenticate (null);
 			Wait (5);
 			OptionPop.instance.GetComponent<OptionPop> ().CoinGADebug ();
 			Wait (1);
 			Assert.Equal ("GoalScene", Scene);
 			Assert.True (MyDataManager.GetMissionCleared (4, 3, 2) && MyDataManager.GetMissionCleared (4, 3, 3));
-			Assert.True (Prefs ("Stage4_3_HIGHSCORE_KEY", 160));
+			Assert.True (Prefs ("Stage4_3_HIGHSCORE_KEY", 520));
 			Assert.True (Logged ("social progress: " + ThiefGameCenterID.STAGE4CLEAR + " 100"));
 		}
 
@@ -298,13 +305,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Rule_Stage63GoesToEnding ()
+		public void Rule_Stage63GoesToEnding_AndTwoGoodActionsEarnOneStar ()
 		{
 			Stage ("Stage63Scene");
-			RunToGoal ();
+			Social.localUser.Authenticate (null);
+			RunToGoal (null, false);
 			Assert.True (WaitFor (() => Scene != "Stage63Scene", 400));
 			Assert.Equal ("Ending", Scene);
 			Assert.True (Logged ("social progress: " + ThiefGameCenterID.STAGE6CLEAR + " 100"));
+			// 220 is under 80 % of the top score 520
+			Assert.True (MyDataManager.GetMissionCleared (6, 3, 1));
+			Assert.False (MyDataManager.GetMissionCleared (6, 3, 2) || MyDataManager.GetMissionCleared (6, 3, 3));
 		}
 
 		[Fact]

@@ -103,6 +103,7 @@ namespace Game.Tests
 		public void Result_TreasuresPopInOrder_EachSavedWithItsAchievement ()
 		{
 			Clear (1, 3, 100, 58300, true);
+			Social.localUser.Authenticate (null);
 			for (int s = 2; s <= 6; s++) MyDataManager.SetStageAllMissionCleared (true, s);
 			Wait (60);
 			var expected = new[] {

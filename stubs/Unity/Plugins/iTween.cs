@@ -1,6 +1,7 @@
 // Stand-in for iTween, the tweening plug-in the scripts call: Hash, MoveTo, MoveBy, ScaleTo, RotateTo, FadeTo,
 // StopByName, EaseType, LoopType. A tween is a component on its target that, after "delay", changes it over
 // "time" (linear easing), then sends "oncomplete" with "oncompleteparams" to "oncompletetarget" and removes itself.
+// A fade acts on a renderer's material colour (a sprite's own colour is multiplied by it) and on a UI graphic's colour.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -104,10 +105,8 @@ public class iTween : MonoBehaviour
 		case Kind.Fade:
 			alpha = Float (args["alpha"], 0f);
 			fades = new List<Fade> ();
-			foreach (var sr in tr.GetComponentsInChildren<SpriteRenderer> (true))
-				fades.Add (new Fade { get = () => sr.color, set = c => sr.color = c });
 			foreach (var r in tr.GetComponentsInChildren<Renderer> (true))
-				if (!(r is SpriteRenderer)) fades.Add (new Fade { get = () => r.material.color, set = c => r.material.color = c });
+				fades.Add (new Fade { get = () => r.material.color, set = c => r.material.color = c });
 			foreach (var g in tr.GetComponentsInChildren<Graphic> (true))
 				fades.Add (new Fade { get = () => g.color, set = c => g.color = c });
 			foreach (var f in fades) f.from = f.get ().a;
