@@ -11,7 +11,7 @@ namespace Play
 {
 	public static class Host
 	{
-		public const string Commands = "wait N | key z|x|escape | click NAME | tap | swipe up|down | pause on|off | focus on|off | show NAME | prefs | quit";
+		public const string Commands = "wait N | key z|x|escape | click NAME | tap [N] | swipe up|down | pause on|off | focus on|off | show NAME | prefs | quit";
 
 		/// <summary>Starts the engine with saved data in dataDir, every scene registered, and loads the first scene.</summary>
 		public static void Start (string dataDir, string scene = "TitleScene")
@@ -32,7 +32,7 @@ namespace Play
 				case "wait": Wait (arg == "" ? 1 : int.Parse (arg, CultureInfo.InvariantCulture)); return null;
 				case "key": return Key (arg) ? null : "no such key: " + arg;
 				case "click": return Click (arg) ? null : "nothing to click: " + arg;
-				case "tap": Tap (); return null;
+				case "tap": Tap (arg == "" ? 1 : int.Parse (arg, CultureInfo.InvariantCulture)); return null;
 				case "swipe": Swipe (arg == "up"); return null;
 				case "pause": Engine.Broadcast ("OnApplicationPause", arg == "on"); Wait (1); return null;
 				case "focus": Engine.Broadcast ("OnApplicationFocus", arg == "on"); Wait (1); return null;
@@ -83,7 +83,7 @@ namespace Play
 		}
 
 		static Vector2 Centre { get { return new Vector2 (Screen.width / 2f, Screen.height / 2f); } }
-		public static void Tap () { Input.Tap (Centre); Wait (1); }
+		public static void Tap (int frames = 1) { Input.Tap (Centre, frames); Wait (frames + 1); }
 		public static void Swipe (bool up) { Input.Swipe (Centre, up ? 40f : -40f); Wait (1); }
 
 		/// <summary>An object's state: active or not, its Text, its Image's or SpriteRenderer's sprite, its Animator's state and

@@ -346,7 +346,7 @@ namespace Play
 		{
 			var points = player.transform.GetChild (2);
 			var marks = new[] { (JustX - 1f, "Jump"), (SlideJustX + 1f, "Slide"), (HookX - 11f, "Wire"), (KnockX - 2.5f, "Jump"),
-				(KnockX + 0.8f, "DoubleJump"), (MobX - 17.3f, "Jump"), (GoalX - 15f, "Jump"), (GoalX - 8f, "TutorialGoal"), (100000f, "Untagged") };
+				(KnockX + 0.8f, "DoubleJump"), (MobX - 17.3f, "Jump"), (GoalX - 15f, "Jump"), (GoalX - 8f, "TutorialGoal") };
 			for (int i = 0; i < marks.Length; i++)
 				Build.Obj ("Mark" + i, points, marks[i].Item1, 0f).tag = marks[i].Item2;
 			var pose = Build.Image ("TutorialPose", ui);

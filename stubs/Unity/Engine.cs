@@ -45,7 +45,7 @@ namespace UnityEngine
 			pendingScene = null; Quitted = false; Frame = 0;
 			PersistentDataPath = dataPath;
 			Time.Reset ();
-			Input.Clear ();
+			Input.Reset ();
 			Screen.width = 1136; Screen.height = 640;
 			Application.Reset ();
 			AudioListener.level = 1f;

@@ -44,20 +44,27 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode> ();
 		static readonly List<Touch> touches = new List<Touch> ();
 		static bool mouseDown;
+		static int tapFrames; // frames the finger of the last tap is still reported after this one
 		public static Vector3 mousePosition { get; private set; }
 		public static bool GetKeyDown (KeyCode key) { return keys.Contains (key); }
 		public static bool GetMouseButtonDown (int button) { return button == 0 && mouseDown; }
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch (int index) { return touches[index]; }
-		internal static void Clear () { keys.Clear (); touches.Clear (); mouseDown = false; }
+		internal static void Reset () { tapFrames = 0; Clear (); }
+		internal static void Clear ()
+		{
+			keys.Clear (); touches.Clear (); mouseDown = false;
+			if (tapFrames > 0) touches.Add (new Touch { position = mousePosition, phase = --tapFrames > 0 ? TouchPhase.Stationary : TouchPhase.Ended });
+		}
 
-		// The host's input; each lasts for the next frame.
+		// The host's input; each lasts for the next frame. A tap's finger stays down for `frames` frames and lifts on the frame after.
 		public static void PressKey (KeyCode key) { keys.Add (key); }
-		public static void Tap (Vector2 position)
+		public static void Tap (Vector2 position, int frames = 1)
 		{
 			mouseDown = true;
 			mousePosition = position;
-			touches.Add (new Touch { position = position, phase = TouchPhase.Ended });
+			tapFrames = frames;
+			touches.Add (new Touch { position = position, phase = TouchPhase.Began });
 		}
 		public static void Swipe (Vector2 position, float deltaY)
 		{

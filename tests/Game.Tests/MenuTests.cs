@@ -67,13 +67,23 @@ namespace Game.Tests
 			Assert.False (Active ("BackKeyPop"));
 			Wait (25);
 			Assert.True (Active ("BackKeyPop"));
+			Wait (30);
 			Run ("key escape");
-			Wait (60);
+			Wait (20);
+			Assert.True (Obj ("BackKeyPop").transform.localPosition.y < -50f);
+			Wait (40);
 			Assert.False (Active ("BackKeyPop"));
 			Click ("OptionOpen");
 			Wait (30);
 			Assert.True (Active ("Option"));
 			Click ("OptionClose");
+			Wait (60);
+			Assert.False (Active ("Option"));
+			Click ("OptionOpen");
+			Wait (60);
+			Click ("ContactPop");
+			Click ("CloseContactPop");
+			Run ("key escape");
 			Wait (60);
 			Assert.False (Active ("Option"));
 			Run ("key escape");
@@ -345,6 +355,8 @@ namespace Game.Tests
 		{
 			Start ("Main");
 			Wait (1);
+			Click ("delete ads");
+			Assert.False (Logged ("exception"));
 			foreach (var label in new[] { "sendConversion", "sendSession", "sendLtv", "sendEvent", "showAd" }) Click (label);
 			Assert.Equal (new[] { "AZ12345678" }, OmotenashiUnity.conversions);
 			Assert.Equal (1, OmotenashiUnity.sessions);

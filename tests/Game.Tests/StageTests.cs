@@ -116,6 +116,10 @@ namespace Game.Tests
 			Until (StageScenes.PermitX);
 			Run ("key x");
 			Assert.Equal (ActorStatus.SLIDE, S);
+			Build.Add<ProhibitSlidingArea> (Build.Box ("ProhibitSlidingArea2", Obj ("Stage").transform, 96f, 3f, 8f, 6f, null, true).gameObject);
+			Until (94f);
+			Run ("key x");
+			Assert.Equal (ActorStatus.RUN, S);
 		}
 
 		[Fact]

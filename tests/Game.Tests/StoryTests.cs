@@ -58,6 +58,13 @@ namespace Game.Tests
 			Assert.Equal ("Stage11Scene", Scene);
 
 			Start ("Opening");
+			Wait (5);
+			Run ("tap 5");
+			Wait (5);
+			Assert.Equal ("Opening", Scene);
+			Assert.Equal (1, Obj ("Opening").GetComponent<Opening> ().phase);
+
+			Start ("Opening");
 			Run ("key escape");
 			Assert.Equal ("StgSelectScene", Scene);
 		}
@@ -175,6 +182,11 @@ namespace Game.Tests
 			Run ("tap");
 			Wait (1);
 			Assert.Equal ("GoalScene", Scene);
+
+			Start ("Ending");
+			Run ("tap 5");
+			Wait (5);
+			Assert.Equal ("Ending", Scene);
 
 			Start ("Ending");
 			Run ("key escape");

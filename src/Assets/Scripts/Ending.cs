@@ -86,7 +86,7 @@ public class Ending : MonoBehaviour {
 			Invoke ("BackKey", 0.2f);
 		}
 
-		if (Input.touchCount > 0 || Input.GetMouseButtonDown(0)) {
+		if ((Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Began) || Input.GetMouseButtonDown(0)) {
 			if(phase == 0){
 				iTween.MoveTo (transform.GetChild (0).gameObject, iTween.Hash (
 					"x", -4.71f,

@@ -26,11 +26,13 @@ public class ProhibitSlidingArea : MonoBehaviour {
 		if(viviObj!=null){
 			if(viviObj.transform.position.x > transform.position.x){
 				player.prohibitSliding = false;
+				viviObj = null;
 			}
 		}
 		if(justyObj!=null){
 			if(justyObj.transform.position.x > transform.position.x){
 				enemyPlayer.prohibitSliding = false;
+				justyObj = null;
 			}
 		}
 	}

@@ -59,7 +59,7 @@ public class Opening : MonoBehaviour {
 			BackKey();
 		}
 
-		if( Input.touchCount > 0 ){
+		if( Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began ){
 			if(phase == 0){
 				iTween.MoveTo( transform.GetChild(1).gameObject, iTween.Hash(new object[]{ "x", -0.21f,  "y", 2.7f, "time", 0.1f}));
 				iTween.MoveTo( transform.GetChild(2).gameObject, iTween.Hash(new object[]{ "x", 6.25f,  "y", 2.7f, "time", 0.1f}));

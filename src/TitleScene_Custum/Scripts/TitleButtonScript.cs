@@ -285,7 +285,7 @@ public class TitleButtonScript : MonoBehaviour
 	//コンタクトポップを閉じる
 	public void CloseContactPop()
 	{
-		PopUpFlag = 2;
+		PopUpFlag = 1;
 		
 		SampleSoundManager.Instance.PlaySE( 3, 0.7f );
 
@@ -538,7 +538,7 @@ public class TitleButtonScript : MonoBehaviour
 		
 		#region 黒画面↴
 		//いつもブラックパネルのpopが消えるの遅いからこうした
-		iTween.MoveTo (Option, iTween.Hash("y", -1000, "time", 1.5f, "islocal", true));
+		iTween.MoveTo (gameObj, iTween.Hash("y", -1000, "time", 1.5f, "islocal", true));
 		#endregion
 		yield return  new WaitForSeconds(0.5f);
 

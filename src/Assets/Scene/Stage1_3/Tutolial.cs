@@ -27,7 +27,7 @@ public class Tutolial : MonoBehaviour {
 	}
 
 	void FixedUpdate () {
-		if (transform.position.x > transform.GetChild(2).GetChild(i).localPosition.x) {
+		if (i < transform.GetChild(2).childCount && transform.position.x > transform.GetChild(2).GetChild(i).localPosition.x) {
 			if (PlayerStatus.value[0] == ActorStatus.RUN && transform.GetChild(2).GetChild(i).tag!="DoubleJump") {
 				OptionPop.backkeyStatus = 3;
 				Time.timeScale = 0;

@@ -59,7 +59,7 @@ public class Menu : MonoBehaviour
 			
 			if (GUI.Button (new Rect (650, 200, 300, 200), "delete ads")) {
 					for(int i = 0;i < 7;i++){
-						promise[i].remove();
+						if(promise[i] != null) promise[i].remove();
 					}
 				}
 			
