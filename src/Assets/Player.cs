@@ -712,13 +712,17 @@ public class Player : MonoBehaviour {
     private void CameraMoveLeft()
     {
         frame++;
-        iTween.MoveBy(Camera.main.gameObject, iTween.Hash("time", 0.01f, "x", -0.2f, "ignoretimescale", true,
-            "oncompletetarget", gameObject, "oncomplete", "CameraMoveRight"));
+        if (frame < 9)
+        {
+            iTween.MoveBy(Camera.main.gameObject, iTween.Hash("time", 0.01f, "x", -0.2f, "ignoretimescale", true,
+                "oncompletetarget", gameObject, "oncomplete", "CameraMoveRight"));
+        }
     }
 
     IEnumerator Pause()
     {
         Time.timeScale = 0;
+        frame = 0;
         CameraMoveLeft();
         var start = Time.realtimeSinceStartup;
         while (Time.realtimeSinceStartup < start + 0.8f)

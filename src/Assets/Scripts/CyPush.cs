@@ -46,25 +46,25 @@ public class CyPush : MonoBehaviour {
 	}
 
 	static public void setNotificationsEnabled( bool enabled ) {
-		AndroidJavaClass cypushAPI = new AndroidJavaClass( "jp.co.cygames.sdk.CyPushAPI" );
-		cypushAPI.CallStatic( "setNotificationsEnabled", enabled );
+		using( AndroidJavaClass cypushAPI = new AndroidJavaClass( "jp.co.cygames.sdk.CyPushAPI" ) )
+			cypushAPI.CallStatic( "setNotificationsEnabled", enabled );
 	}
 
 
 	static public bool isNotificationsEnabled() {
-		AndroidJavaClass cypushAPI = new AndroidJavaClass( "jp.co.cygames.sdk.CyPushAPI" );
-		return cypushAPI.CallStatic<bool>( "isNotificationsEnabled" );
+		using( AndroidJavaClass cypushAPI = new AndroidJavaClass( "jp.co.cygames.sdk.CyPushAPI" ) )
+			return cypushAPI.CallStatic<bool>( "isNotificationsEnabled" );
 	}
 
 
 	static public void setEnableNotificationDialog( bool enabled ) {
-		AndroidJavaClass cypushAPI = new AndroidJavaClass( "jp.co.cygames.sdk.CyPushAPI" );
-		cypushAPI.CallStatic( "setEnableNotificationDialog", enabled );
+		using( AndroidJavaClass cypushAPI = new AndroidJavaClass( "jp.co.cygames.sdk.CyPushAPI" ) )
+			cypushAPI.CallStatic( "setEnableNotificationDialog", enabled );
 	}
 
 
 	static public bool isEnableNotificationDialog() {
-		AndroidJavaClass cypushAPI = new AndroidJavaClass( "jp.co.cygames.sdk.CyPushAPI" );
-		return cypushAPI.CallStatic<bool>( "isEnableNotificationDialog" );
+		using( AndroidJavaClass cypushAPI = new AndroidJavaClass( "jp.co.cygames.sdk.CyPushAPI" ) )
+			return cypushAPI.CallStatic<bool>( "isEnableNotificationDialog" );
 	}
 }

@@ -93,13 +93,15 @@ public class EnemyCatch : MonoBehaviour {
 
 	void CameraMoveLeft(){
 		frame += 1;
-		iTween.MoveBy (Camera.main.gameObject, iTween.Hash (
-			"time", 0.01f,
-			"x", -0.2f,
-			"ignoretimescale", true,
-			"oncompletetarget", gameObject,
-			"oncomplete", "CameraMoveRight"
-			));
+		if (frame < 9) {
+			iTween.MoveBy (Camera.main.gameObject, iTween.Hash (
+				"time", 0.01f,
+				"x", -0.2f,
+				"ignoretimescale", true,
+				"oncompletetarget", gameObject,
+				"oncomplete", "CameraMoveRight"
+				));
+		}
 	}
 
 

@@ -135,8 +135,9 @@ public class GoodActionAnimator : MonoBehaviour {
 				old = climb0 [i].pivot * 3.3333f;
 			}
 			i++;
-			if (i > climb0.Count - 1) {
-				i = climb0.Count - 1;
+			List<Sprite> climb = player.climbCategory == 1 ? climb1 : climb0;
+			if (i > climb.Count - 1) {
+				i = climb.Count - 1;
 			}
 		} else {
 			if (enemyPlayer.climbCategory == 1) {
@@ -149,8 +150,9 @@ public class GoodActionAnimator : MonoBehaviour {
 				old = climb0 [i].pivot * 3.3333f;
 			}
 			i++;
-			if (i > climb0.Count - 1) {
-				i = climb0.Count - 1;
+			List<Sprite> climb = enemyPlayer.climbCategory == 1 ? climb1 : climb0;
+			if (i > climb.Count - 1) {
+				i = climb.Count - 1;
 			}
 		}
 	}

@@ -47,6 +47,7 @@ public class HowToScript : MonoBehaviour {
 	}
 
 	public void SelectStage(){
+		if (NowLoadingObj.activeSelf) return;
 		SingletonMonoBehaviour<SampleSoundManager>.Instance.PlaySE(3, 0.7f);
 		StartCoroutine ("NowLoading","StgSelectScene");
 	}

@@ -14,11 +14,12 @@ public class OmotePictPlugin : MonoBehaviour
     public static bool callCameraroll(callbackDelegate callback)
     {
         bool ret = false;
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        
-        // コールバック先登録
-        ret = getJavaExtendActivity().CallStatic<bool>("callCameraroll", activity);
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+        {
+            // コールバック先登録
+            ret = getJavaExtendActivity().CallStatic<bool>("callCameraroll", activity);
+        }
         appCallbackForCallCameraroll = callback;
         
         return ret;
@@ -43,11 +44,12 @@ public class OmotePictPlugin : MonoBehaviour
 	public static bool callCamera(callbackDelegate callback)
 	{
 		bool ret = false;
-		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		
-		// コールバック先登録
-		ret = getJavaExtendActivity().CallStatic<bool>("callCamera", activity );
+		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+		{
+			// コールバック先登録
+			ret = getJavaExtendActivity().CallStatic<bool>("callCamera", activity );
+		}
         appCallbackForCallCameraroll = callback;
 		
 		return ret;

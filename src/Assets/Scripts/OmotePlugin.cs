@@ -59,11 +59,13 @@ public class OmotePlugin : MonoBehaviour
             return null;
         }
 
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject promise = getJavaClass().CallStatic<AndroidJavaObject>(
-            androidCallMethodName, activity, type, position, showId, sizeType);
-        return new AdViewPromise(promise);
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+        {
+            AndroidJavaObject promise = getJavaClass().CallStatic<AndroidJavaObject>(
+                androidCallMethodName, activity, type, position, showId, sizeType);
+            return new AdViewPromise(promise);
+        }
     }
 
     ///---------- これより端末IDインスト用メソッド ----------

@@ -106,7 +106,7 @@ public class ThiefManager : SingletonMonoBehaviour<ThiefManager>
 	{
 		isInSignUp = false;
 		// サーバー接続時のエラー
-		if (err.message.IndexOf ("host") > 0) {
+		if (err.message != null && err.message.IndexOf ("host") >= 0) {
 		} else if (!string.IsNullOrEmpty (err.message) && !string.IsNullOrEmpty (err.result_code)) {
 
 

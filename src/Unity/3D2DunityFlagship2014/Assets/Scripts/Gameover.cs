@@ -51,11 +51,13 @@ public class Gameover : MonoBehaviour {
 	
 	void CameraMoveLeft(){
 		frame ++;
-		iTween.MoveBy(Camera.main.gameObject,iTween.Hash("time",0.01f,
-		                                                 "x",-0.2,
-		                                                 "ignoretimescale",true,
-		                                                 "oncompletetarget",gameObject,
-		                                                 "oncomplete","CameraMoveRight")
-		          );
+		if(frame < 9){
+			iTween.MoveBy(Camera.main.gameObject,iTween.Hash("time",0.01f,
+			                                                 "x",-0.2,
+			                                                 "ignoretimescale",true,
+			                                                 "oncompletetarget",gameObject,
+			                                                 "oncomplete","CameraMoveRight")
+			          );
+		}
 	}
 }
