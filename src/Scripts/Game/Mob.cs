@@ -79,7 +79,8 @@ public class Mob : MonoBehaviour {
 
 		frame++;
 		
-		iTween.MoveBy(Camera.main.gameObject, iTween.Hash(new object[]{ "time", 0.01f, "x", -0.2f, "ignoretimescale", true, "oncompletetarget", gameObject, "oncomplete", "CameraMoveRight"  }));
+		if( frame < 15 )
+			iTween.MoveBy(Camera.main.gameObject, iTween.Hash(new object[]{ "time", 0.01f, "x", -0.2f, "ignoretimescale", true, "oncompletetarget", gameObject, "oncomplete", "CameraMoveRight"  }));
 		
 	}
 }
