@@ -26,7 +26,7 @@ namespace Game.Tests
 		protected static int Count (string text) { return Engine.LogLines.Count (l => l.Contains (text)); }
 	}
 
-	/// <summary>Jobs 1-8, 20, 21, 23-28 of jobs.md on the menu scenes, and the error paths they rest on.</summary>
+	/// <summary>The title, stage select, treasure house, how-to-play, recording, ads and notifications on the menu scenes, and the error paths they rest on.</summary>
 	public class MenuTests : MenuTest
 	{
 

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Jobs 4 and 6 against the GameServer stand-in on a free loopback port.</summary>
+	/// <summary>Sign-up, status check and server pages against the GameServer stand-in on a free loopback port.</summary>
 	public class ServerTests : MenuTest, IDisposable
 	{
 		Process server;

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Jobs 10-18 and 29: the stage course of examples/Play, played by keys, taps and clicks.</summary>
+	/// <summary>The stage course of examples/Play, played by keys, taps and clicks.</summary>
 	public class StageTests : GameTest
 	{
 		static Transform P { get { return SingletonPlayer.self; } }
@@ -48,7 +48,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Job10_StageStart_ShowsNameReadyGoAndUnlocksConfigAt1900 ()
+		public void StageStartShowsNameReadyGoAndUnlocksConfigAt1900 ()
 		{
 			Stage ("Stage23Scene");
 			Assert.Equal (2, Storeddata.StageNum);
@@ -68,7 +68,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Rule_InputIgnoredDuringStartCount ()
+		public void InputIgnoredDuringStartCount ()
 		{
 			Stage ("Stage11Scene");
 			Wait (150);
@@ -81,7 +81,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Job11_RunJumpDoubleJumpSlide ()
+		public void RunJumpDoubleJumpSlide ()
 		{
 			Stage ("Stage11Scene");
 			Until (55f);
@@ -107,7 +107,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Rule_NoSlideInProhibitAreaUntilPermitted ()
+		public void NoSlideInProhibitAreaUntilPermitted ()
 		{
 			Stage ("Stage11Scene");
 			Until (StageScenes.ProhibitX - 8f);
@@ -123,7 +123,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Job12_ClimbTheStepAndKnockBackAtTheObstacle ()
+		public void ClimbTheStepAndKnockBackAtTheObstacle ()
 		{
 			Stage ("Stage11Scene");
 			Assert.True (WaitFor (() => S == ActorStatus.CLIMB, 1200));
@@ -141,7 +141,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Job13_GoodActions_ScoreComboCounterAndExcellent ()
+		public void GoodActionsScoreComboCounterAndExcellent ()
 		{
 			Stage ("Stage11Scene");
 			Wait (5);
@@ -169,7 +169,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Job14_Wire_StretchHangSwingRelease ()
+		public void WireStretchesHangsSwingsAndReleases ()
 		{
 			Stage ("Stage11Scene");
 			var tap = Obj ("TapButton").GetComponent<Animator> ();
@@ -192,7 +192,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Job15_JustyFollowsHisBoxesAndCatches_GameOverThenEscape ()
+		public void JustyFollowsHisBoxesAndCatchesThenGameOverEscapes ()
 		{
 			Stage ("Stage11Scene");
 			var justy = Obj ("Justy");
@@ -216,7 +216,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Rule_FallingIntoThePitIsGameOver ()
+		public void FallingIntoThePitIsGameOver ()
 		{
 			Stage ("Stage11Scene");
 			Assert.True (WaitFor (() => PauseText == "ゲームオーバー", 1400));
@@ -226,7 +226,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Rule_MobCatchesWhenNotJumpedOver ()
+		public void MobCatchesWhenNotJumpedOver ()
 		{
 			Stage ("Stage11Scene");
 			Until (StageScenes.HookX - 10f); Run ("click WireTarget");
@@ -237,7 +237,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Job16_Pause_CountdownFocusAndStageSelect ()
+		public void PauseCountdownFocusAndStageSelect ()
 		{
 			Stage ("Stage32Scene");
 			Wait (200);
@@ -266,7 +266,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Job17_Goal_SavesScoreStarsAndFliesToGoalScene ()
+		public void GoalSavesScoreStarsAndFliesToGoalScene ()
 		{
 			Stage ("Stage21Scene");
 			Social.localUser.Authenticate (null);
@@ -283,7 +283,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Rule_MaxScoreGivesThirdStar_AndStageThreeClearsTheStage ()
+		public void MaxScoreGivesThirdStarAndStageThreeClearsTheStage ()
 		{
 			Stage ("Stage43Scene");
 			Social.localUser.Authenticate (null);
@@ -297,7 +297,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Rule_Stage11ScoreThresholds ()
+		public void Stage11ScoreThresholds ()
 		{
 			Stage ("Stage11Scene");
 			RunToGoal (() => ScoreManagerScript.score = 975);
@@ -309,7 +309,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Rule_Stage63GoesToEnding_AndTwoGoodActionsEarnOneStar ()
+		public void Stage63GoesToEndingAndTwoGoodActionsEarnOneStar ()
 		{
 			Stage ("Stage63Scene");
 			Social.localUser.Authenticate (null);
@@ -323,7 +323,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Job18_Tutorial_PausesAtEachMarker ()
+		public void TutorialPausesAtEachMarker ()
 		{
 			Stage ("Stage13Scene");
 			Assert.True (WaitFor (() => Time.timeScale == 0f, 1000));
@@ -364,7 +364,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Job29_Presentation ()
+		public void ScenesAnimateBackgroundsShipsLightsAndTaps ()
 		{
 			Stage ("Stage41Scene");
 			Assert.False (Obj ("DebugObj").activeSelf);

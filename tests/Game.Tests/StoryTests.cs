@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Jobs 9 (Opening), 19 (Result) and 22 (Ending), and the rules of the result screen.</summary>
+	/// <summary>Opening, Result and Ending, and the rules of the result screen.</summary>
 	public class StoryTests : GameTest
 	{
 		static string Show (string name) { return Run ("show " + name); }
@@ -33,7 +33,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Job09_Opening_PanelsTweenInThenStage11_TapsSkip_EscapeGoesToStageSelect ()
+		public void OpeningPanelsTweenInThenStage11TapsSkipEscapeGoesToStageSelect ()
 		{
 			Start ("Opening");
 			Wait (90);
@@ -70,7 +70,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Job19_Result_TotalsPopThenButtons_TweetOncePerSecond_RecordingShared_StageSelect ()
+		public void ResultTotalsPopThenButtonsTweetOncePerSecondRecordingSharedStageSelect ()
 		{
 			Clear (1, 1, 5);
 			LobiManager.Rec ();
@@ -107,7 +107,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Result_TreasuresPopInOrder_EachSavedWithItsAchievement ()
+		public void ResultTreasuresPopInOrderEachSavedWithItsAchievement ()
 		{
 			Clear (1, 3, 100, 58300, true);
 			Social.localUser.Authenticate (null);
@@ -137,7 +137,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Result_ReplayReloadsLastStage_NextLoadsNextMiniStageOrNextStage ()
+		public void ResultReplayReloadsLastStageNextLoadsNextMiniStageOrNextStage ()
 		{
 			Clear (2, 2);
 			Wait (60);
@@ -159,7 +159,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Job22_Ending_PanelsAndMessageThenGoalScene_TapsSkip_EscapeGoesToGoalScene ()
+		public void EndingPanelsAndMessageThenGoalSceneTapsSkipEscapeGoesToGoalScene ()
 		{
 			Start ("Ending");
 			Wait (290);
