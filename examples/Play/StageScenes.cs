@@ -74,7 +74,7 @@ namespace Play
 			// Vivi and Justy
 			GameObject jumpEffect = Engine.Prefab (() => Build.Sprite ("JumpEffect", null).gameObject);
 			GameObject runEffect = Engine.Prefab (() => Build.Sprite ("RunEffect", null).gameObject);
-			var player = MakePlayer (jumpEffect, runEffect, tutorial);
+			var player = MakePlayer (jumpEffect, runEffect);
 			MakeJusty (jumpEffect, runEffect);
 
 			// The wire target over the pit
@@ -259,7 +259,7 @@ namespace Play
 			ga.climb2 = ga.climb0;
 		}
 
-		static Player MakePlayer (GameObject jumpEffect, GameObject runEffect, bool tutorial)
+		static Player MakePlayer (GameObject jumpEffect, GameObject runEffect)
 		{
 			var go = Build.Sprite ("Player", null, 0f, 2.5f).gameObject;
 			go.layer = LayerMask.NameToLayer ("Player");

@@ -15,8 +15,7 @@ public class PlayerStatus{
 	public float jumpSpeed;
 
 	public static void Reset(){
-		ActorStatus[] as1 = new ActorStatus[2];
-		value=as1;
+		value=new ActorStatus[2];
 		isGoal=false;
 		isTutorial=false;
 	}

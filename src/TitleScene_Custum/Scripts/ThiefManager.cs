@@ -204,7 +204,7 @@ public class ThiefManager : SingletonMonoBehaviour<ThiefManager>
 	{
 		isInSignUp = false;
 		if (jsonList != null && (jsonList ["result_code"].ToString ().Equals ("0") || jsonList ["result_code"].ToString ().Equals ("1"))) {
-			SaveDataManager.user_id = (string)jsonList ["user_id"].ToString ();
+			SaveDataManager.user_id = jsonList ["user_id"].ToString ();
 		}
 	}
 

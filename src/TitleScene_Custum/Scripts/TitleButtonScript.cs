@@ -313,7 +313,7 @@ public class TitleButtonScript : MonoBehaviour
 	{
 		ThiefManager.isInSignUp = false;
 		if (jsonList != null && (jsonList ["result_code"].ToString ().Equals ("0") || jsonList ["result_code"].ToString ().Equals ("1"))) {
-			SaveDataManager.user_id = (string)jsonList ["user_id"].ToString ();
+			SaveDataManager.user_id = jsonList ["user_id"].ToString ();
 			ContactButtonActual();
 		} else {
 			contactFailed.SetActive(true);
@@ -428,7 +428,7 @@ public class TitleButtonScript : MonoBehaviour
 	public static void OnGetReviewURL (IDictionary jsonList)
 	{
 		if (jsonList != null && jsonList ["result_code"].ToString ().Equals ("0")) {
-			string url = (string)jsonList["url"].ToString ();
+			string url = jsonList["url"].ToString ();
 			Application.OpenURL( url );
 		}
 
