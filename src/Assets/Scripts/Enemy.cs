@@ -71,7 +71,7 @@ public class Enemy : MonoBehaviour {
 				fadeNum = 1;
 				iTween.FadeTo (transform.GetChild(6).gameObject, 1f, 1f);
 			}
-			transform.GetChild (6).GetChild (0).localRotation = Quaternion.Euler (0, 0, Mathf.Atan2((-transform.position + transform.GetChild(6).position).y,(-transform.position + transform.GetChild(6).position).x) * 180f / 3.1415927f);
+			transform.GetChild (6).GetChild (0).localRotation = Quaternion.Euler (0, 0, Mathf.Atan2((-transform.position + transform.GetChild(6).position).y,(-transform.position + transform.GetChild(6).position).x) * 180f / Mathf.PI);
 		}else{
 			if(fadeNum!=2){
 				fadeNum = 2;

@@ -141,7 +141,7 @@ public class OptionPop : MonoBehaviour
 
 	void Goal ()
 	{
-		int tmpScore = CoinManagerScript.coinMax * 20 + GoodActinManager.gaMax * 180 - 200;
+		int maxScore = CoinManagerScript.coinMax * 20 + GoodActinManager.gaMax * 180 - 200;
 
 		//タイムチェック用
 		PlayerStatus.isGoal = true;
@@ -149,7 +149,7 @@ public class OptionPop : MonoBehaviour
 		//スコア用変数を設定
 		ScoreManagerScript.goodActionCount = GoodActinManager.gaMax;
 		CoinManagerScript.coinCount = CoinManagerScript.coinMax;
-		ScoreManagerScript.score = tmpScore;
+		ScoreManagerScript.score = maxScore;
 
 		ScoreManagerScript.trans.GetComponent<ScoreManagerScript> ().ScoreJudge();
 
@@ -175,12 +175,12 @@ public class OptionPop : MonoBehaviour
 			
 		} else {
 			// スコア達成度判定
-			if ((int)MyDataManager.current_high_score >= (tmpScore * 0.8f)) {
+			if ((int)MyDataManager.current_high_score >= (maxScore * 0.8f)) {
 				MyDataManager.SetMissionCleared (true, Storeddata.StageNum, Storeddata.MinistageNum, 2);
 			}
 			
 			// スコア獲得度判定
-			if ((int)MyDataManager.current_high_score == tmpScore) {
+			if ((int)MyDataManager.current_high_score == maxScore) {
 				MyDataManager.SetMissionCleared(true, Storeddata.StageNum, Storeddata.MinistageNum, 3);
 				// 全てのステージを達成 
 				if ((bool)MyDataManager.GetMissionCleared(Storeddata.StageNum, 1, 3) &&

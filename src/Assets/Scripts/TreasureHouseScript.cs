@@ -172,7 +172,7 @@ public class TreasureHouseScript : MonoBehaviour {
 		TreasurePage2.SetActive (false);
 		TreasurePage3.SetActive (false);
 		TreasurePage4.SetActive (false);
-		TreasureSpriteArray  = Enumerable.Repeat (TreasureDefault, 40).ToArray();
+		TreasureSpriteArray  = Enumerable.Repeat (TreasureDefault, ItemMax).ToArray();
 
 		for (int i = 1; i <= ItemMax; i++) {
 			if (i < 10) {
